@@ -1,0 +1,13 @@
+#if EM_FBADS
+
+namespace AudienceNetwork
+{
+    public enum AdPosition
+    {
+        CUSTOM,
+        TOP,
+        BOTTOM
+    }
+}
+
+#endif

@@ -1,0 +1,14 @@
+#if EM_FBADS && UNITY_ANDROID
+
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+    public delegate void FBAdViewBridgeCallback();
+    public delegate void FBAdViewBridgeErrorCallback(string error);
+
+    internal delegate void FBAdViewBridgeExternalCallback(int uniqueId);
+    internal delegate void FBAdViewBridgeErrorExternalCallback(int uniqueId, string error);
+}
+
+#endif

@@ -1,0 +1,14 @@
+#if EM_FBADS && UNITY_ANDROID
+
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+    public delegate void FBInterstitialAdBridgeCallback();
+    public delegate void FBInterstitialAdBridgeErrorCallback(string error);
+
+    internal delegate void FBInterstitialAdBridgeExternalCallback(int uniqueId);
+    internal delegate void FBInterstitialAdBridgeErrorExternalCallback(int uniqueId, string error);
+}
+
+#endif

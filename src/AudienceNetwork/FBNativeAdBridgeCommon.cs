@@ -1,0 +1,12 @@
+#if EM_FBADS && UNITY_ANDROID
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+    public delegate void FBNativeAdBridgeCallback();
+    public delegate void FBNativeAdBridgeErrorCallback(string error);
+
+    internal delegate void FBNativeAdBridgeExternalCallback(int uniqueId);
+    internal delegate void FBNativeAdBridgeErrorExternalCallback(int uniqueId, string error);
+}
+#endif

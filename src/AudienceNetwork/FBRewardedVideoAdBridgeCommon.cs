@@ -1,0 +1,14 @@
+#if EM_FBADS && UNITY_ANDROID
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+namespace AudienceNetwork
+{
+    public delegate void FBRewardedVideoAdBridgeCallback();
+    public delegate void FBRewardedVideoAdBridgeErrorCallback(string error);
+
+    internal delegate void FBRewardedVideoAdBridgeExternalCallback(int uniqueId);
+    internal delegate void FBRewardedVideoAdBridgeErrorExternalCallback(int uniqueId, string error);
+
+}
+#endif

@@ -1,0 +1,12 @@
+#if EM_FBADS
+namespace AudienceNetwork
+{
+    interface IAdSettingsBridge
+    {
+        void addTestDevice(string deviceID);
+        void setUrlPrefix(string urlPrefix);
+        void setIsChildDirected(bool childDirected);
+        string getBidderToken();
+    }
+}
+#endif

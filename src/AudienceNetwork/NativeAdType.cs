@@ -1,0 +1,10 @@
+#if EM_FBADS
+namespace AudienceNetwork
+{
+    enum NativeAdType
+    {
+        NativeAd,
+        NativeBannerAd
+    }
+}
+#endif

@@ -1,0 +1,13 @@
+#if EM_ADMOB
+
+namespace EasyMobile
+{
+    public enum ClipPlayerScaleMode
+    {
+        None,
+        AutoHeight,
+        AutoWidth
+    }
+}
+
+#endif
