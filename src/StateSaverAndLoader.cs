@@ -93,7 +93,7 @@ public class StateSaverAndLoader : MonoBehaviour {
 			data.arrayOfPositionsY[i] = arrayOfObjectStateToSave[i].transform.localPosition.y;
 			data.arrayOfPositionsZ[i] = arrayOfObjectStateToSave[i].transform.localPosition.y;
 			data.arrayOfBaseSortingOrder[i] = arrayOfObjectStateToSave[i].GetLowesetSortingOrder();
-			data.arrayOfSortingLayerName[i] = (arrayOfObjectStateToSave[i].GetComponentInChildren<SpriteRenderer>())?arrayOfObjectStateToSave[i].GetComponentInChildren<SpriteRenderer>().sortingLayerName:arrayOfObjectStateToSave[i].GetComponentInChildren<Anima2D.SpriteMeshInstance>().sortingLayerName;
+			data.arrayOfSortingLayerName[i] = (arrayOfObjectStateToSave[i].GetComponentInChildren<SpriteRenderer>(true))?arrayOfObjectStateToSave[i].GetComponentInChildren<SpriteRenderer>(true).sortingLayerName:arrayOfObjectStateToSave[i].GetComponentInChildren<Anima2D.SpriteMeshInstance>(true).sortingLayerName;
 			data.arrayOfIsAllowToDrag[i] = arrayOfObjectStateToSave[i].isAllowToDrag;
 			data.arrayOfActiveStatus[i] = arrayOfObjectStateToSave[i].gameObject.activeSelf;
 		}
