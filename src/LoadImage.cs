@@ -9,6 +9,10 @@ public class LoadImage : MonoBehaviour
 	/// Sent as the id query parameter on all three requests.
 	/// </summary>
 	public int ServerID = 12;
+	/// <summary>
+	/// The cross-promotion server that answers the three requests.
+	/// </summary>
+	public string ServerAddress = "http://203.0.113.10";
 	string WebUrl;
 	Texture2D tex;
 	WWW Link;
@@ -29,7 +33,7 @@ public class LoadImage : MonoBehaviour
 		// Reachability only reports a network type, not that the server answers.
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			WebUrl = "http://203.0.113.10/unity-ads/api/getAdImg?id=" + ServerID;
+			WebUrl = ServerAddress + "/unity-ads/api/getAdImg?id=" + ServerID;
 			// Placeholder only; LoadImageIntoTexture resizes it to the downloaded image.
 			tex = new Texture2D(4, 4, TextureFormat.DXT1, false);
 			Link = new WWW(WebUrl);
@@ -45,7 +49,7 @@ public class LoadImage : MonoBehaviour
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			UnityWebRequest www = UnityWebRequest.Get("http://203.0.113.10/unity-ads/api/getAdPs?id=" + ServerID);
+			UnityWebRequest www = UnityWebRequest.Get(ServerAddress + "/unity-ads/api/getAdPs?id=" + ServerID);
 			yield return www.SendWebRequest();
 
 			if (www.isNetworkError || www.isHttpError)
@@ -68,7 +72,7 @@ public class LoadImage : MonoBehaviour
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			UnityWebRequest www = UnityWebRequest.Get("http://203.0.113.10/unity-ads/api/getAdStatus?id=" + ServerID);
+			UnityWebRequest www = UnityWebRequest.Get(ServerAddress + "/unity-ads/api/getAdStatus?id=" + ServerID);
 			yield return www.SendWebRequest();
 
 			if (www.isNetworkError || www.isHttpError)
