@@ -134,9 +134,8 @@ public class ClothAttacherObjects : Interactable
 
                         if (placingObjectData.arrayOfPoints.Length != 0) //It means that we have PlacingPoints
                         {
-                            // Unlike the overlap path, this path does not check for -1, so a full
-                            // area throws when the array is indexed.
                             int index = FindNearestAvailableChildPointInArea(j_int);
+                            if (index == -1) continue; //If there is no free points, then look for another similar
                             //There are points to use
                             Transform point = placingObjectData.arrayOfPoints[index];
                             transform.parent = point;

@@ -300,6 +300,8 @@ public class Interactable : MonoBehaviour
 						// -1 is below any distance, so the point this item already occupies wins
 						// the search.
 						distances[i] = -1;
+					} else {
+						distances[i] = 100f;
 					}
 				} else {
 					// 100 marks a point taken by another item; distances of 100 or more count as
@@ -310,8 +312,6 @@ public class Interactable : MonoBehaviour
 		}
 
 		float top = distances[0];
-		// Points that are taken but not this item's parent keep the default 0 and so win as if at
-		// distance 0.
 		int tempIndex = distances[0] != 100f ? 0 : -1;
 		for (int i = 1; i < distances.Length; i++) {
 			if (top > distances[i]) {
