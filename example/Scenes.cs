@@ -9,7 +9,7 @@ public static class Scenes
 {
 	/// <summary>Every object made, by name; the latest of a name wins.</summary>
 	public static readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
-	public static string promoServerAddress = "http://203.0.113.10";
+	public static string promoServerAddress;
 
 	public static void Register()
 	{

@@ -130,8 +130,6 @@ namespace UnityEngine
 		{
 			PointerMove(world);
 			Input.held = true;
-			// A press outside the UI clears its selection.
-			if (EventSystem.current) EventSystem.current.currentSelectedGameObject = null;
 		}
 
 		public static void PointerMove(Vector2 world) => Input.pointer = Camera.main.WorldToScreenPoint(world);
@@ -321,6 +319,8 @@ namespace UnityEngine
 
 		internal static void EndFrame()
 		{
+			// A press outside the UI clears its selection once the scripts have seen the frame.
+			if (GetMouseButtonDown(0) && EventSystem.current) EventSystem.current.currentSelectedGameObject = null;
 			wasHeld = held;
 			lastPointer = pointer;
 			lastKeys = new HashSet<KeyCode>(keys);
