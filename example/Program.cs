@@ -91,7 +91,8 @@ static class Program
 		AudioSource source = t.GetComponent<AudioSource>();
 		if (source != null && source.isPlaying) text += ", sound " + source.clip?.name;
 		SpriteRenderer own = t.GetComponent<SpriteRenderer>();
-		if (own != null) text += ", sprite " + own.sprite?.name;
+		if (own != null) text += ", sprite " + own.sprite?.name + (own.size.y > 0 ? ", filled to " + own.size.y : "");
+		if (t.localScale != new Vector3(1, 1, 1)) text += ", scale " + t.localScale;
 		LineRenderer line = t.GetComponent<LineRenderer>();
 		if (line != null) text += ", line through " + string.Join(" ", line.positions);
 		return text;

@@ -19,6 +19,7 @@ namespace UnityEngine
 		static readonly List<(int index, AsyncOperation operation)> loads = new List<(int, AsyncOperation)>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static int sceneIndex = -1, frame;
+		static Vector3 view;
 		internal static double time, realtime;
 		public static readonly List<string> Output = new List<string>();
 		public static readonly List<Exception> Errors = new List<Exception>();
@@ -125,14 +126,18 @@ namespace UnityEngine
 		static MonoBehaviour[] Behaviours() => objects.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
 		static bool Live(MonoBehaviour m) => m && m.awoken && m.enabled && m.gameObject.activeInHierarchy;
 
-		/// <summary>The pointer, in world units, seen both as the mouse and as the first touch.</summary>
+		/// <summary>
+		/// The pointer, seen both as the mouse and as the first touch, in world units as the camera
+		/// showed them when it went down, so that a drag that pans the camera stays under the finger.
+		/// </summary>
 		public static void PointerDown(Vector2 world)
 		{
+			view = Camera.main.transform.position;
 			PointerMove(world);
 			Input.held = true;
 		}
 
-		public static void PointerMove(Vector2 world) => Input.pointer = Camera.main.WorldToScreenPoint(world);
+		public static void PointerMove(Vector2 world) => Input.pointer = Camera.main.WorldToScreenPoint(world, view);
 		public static void PointerUp() => Input.held = false;
 
 		public static void Key(KeyCode key, bool down)
@@ -342,9 +347,8 @@ namespace UnityEngine
 			return new Vector3(c.x + (screen.x - Screen.width / 2f) * UnitsPerPixel, c.y + (screen.y - Screen.height / 2f) * UnitsPerPixel, c.z + screen.z);
 		}
 
-		internal Vector3 WorldToScreenPoint(Vector3 world)
+		internal Vector3 WorldToScreenPoint(Vector3 world, Vector3 c)
 		{
-			Vector3 c = transform.position;
 			return new Vector3(Screen.width / 2f + (world.x - c.x) / UnitsPerPixel, Screen.height / 2f + (world.y - c.y) / UnitsPerPixel, 0);
 		}
 	}
