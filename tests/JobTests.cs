@@ -19,6 +19,10 @@ public class JobTests
 		Near(5.2f, 3, G("Teddy").transform);
 		Assert.Equal(2, C<SpriteRenderer>("Teddy").sortingOrder);
 		Assert.True(Said("Sound Manager plays Place"));
+
+		C<ItemMover>("Item Mover").isTouchEnabled = true;
+		Drag(-5, -3.5f, 6.5f, 3.1f);
+		Assert.Equal("Shelf point 2", Parent("Ball"));
 	}
 
 	[Fact]
@@ -352,6 +356,8 @@ public class JobTests
 		Assert.Equal(0, G("Promo image").transform.localPosition.x, 2);
 		Host.Click(G("Promo cross"));
 		Assert.Equal(1, Time.timeScale);
+		Wait(1);
+		Assert.Equal(-11112.95f, G("Promo image").transform.localPosition.x, 1);
 		Host.Click(G("Promo install"));
 		Assert.Equal(GameManager.Instance.link, Application.openedURL);
 	}
