@@ -63,6 +63,7 @@ public class JobTests
 		Assert.Equal("Basket", Parent("Teddy"));
 		Assert.True(G("Fruit (1)").activeSelf);
 		Assert.False(G("Fruit (2)").activeSelf);
+		Assert.True(C<Interactable>("Fruit (1)").isAllowToDrag);
 		Assert.Equal(-3.5f, G("Fruit (1)").transform.position.y, 2);
 		Assert.Equal(1, C<ObjectGenerator>("Fruit basket").currentIndexToActive);
 		Assert.Equal(2, Camera.main.transform.position.x);
