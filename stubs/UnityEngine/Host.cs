@@ -42,6 +42,7 @@ namespace UnityEngine
 			Input.held = Input.wasHeld = false;
 			Input.keys.Clear(); Input.lastKeys.Clear();
 			GUI.color = Color.white;
+			GUI.lastAlpha = -1;
 			Application.Reset();
 			DG.Tweening.Tween.all.Clear();
 			Vungle.loaded.Clear();

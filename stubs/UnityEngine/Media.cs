@@ -72,7 +72,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		static float lastAlpha = -1;
+		internal static float lastAlpha = -1;
 		public static Color color = Color.white;
 		public static int depth;
 
