@@ -22,7 +22,9 @@ public class ScreenFader : MonoBehaviour
 	void OnGUI()
 	{
 		// Alpha moves FadingSpeed per second of scaled time; at 0.8 a full fade takes 1.25 s.
-		alpha += FadingDirection * FadingSpeed * Time.deltaTime;
+		// OnGUI runs for several events a frame, so it moves on the repaint alone.
+		if (Event.current.type == EventType.Repaint)
+			alpha += FadingDirection * FadingSpeed * Time.deltaTime;
 		alpha = Mathf.Clamp01(alpha);
 
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);

@@ -105,8 +105,12 @@ namespace UnityEngine
 				else if (r.frame != frame && r.ready() && !Advance(r)) routines.Remove(r);
 			}
 			DG.Tweening.Tween.UpdateAll(Time.deltaTime);
-			foreach (MonoBehaviour m in Behaviours()) {
-				if (Live(m) && m.started) m.Send("OnGUI");
+			// OnGUI runs once for each GUI event of the frame: the layout, then the repaint.
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current = new Event { type = type };
+				foreach (MonoBehaviour m in Behaviours()) {
+					if (Live(m) && m.started) m.Send("OnGUI");
+				}
 			}
 			foreach (Object o in toDestroy.ToArray()) DestroyNow(o);
 			toDestroy.Clear();

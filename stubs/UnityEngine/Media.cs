@@ -84,6 +84,15 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The GUI event that OnGUI is running for.</summary>
+	public class Event
+	{
+		public static Event current { get; internal set; }
+		public EventType type { get; internal set; }
+	}
+
 	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
