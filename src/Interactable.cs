@@ -118,7 +118,7 @@ public class Interactable : MonoBehaviour
 
 							// The parent is already the point, so moving to local zero centres the
 							// item on it.
-							transform.DOLocalMove(Vector3.zero, 0.25f);
+							Tween moveTween = transform.DOLocalMove(Vector3.zero, 0.25f);
 							if (tempPOD.isTouchedObjectReset) {
 								transform.DOScale(0f, 0.25f).OnComplete(() => {
 									ResetMe();
@@ -130,9 +130,10 @@ public class Interactable : MonoBehaviour
 							}
 							else {
 								if (animationToTrigger != null && tempPOD.enabled) {
-									// Stops the move tween and snaps at once so the area's
-									// animation starts with the item in place.
-									transform.DOPause();
+									// Stops the move tween alone and snaps at once so the area's
+									// animation starts with the item in place; a reset area's
+									// shrink goes on.
+									moveTween.Pause();
 									transform.localPosition = Vector3.zero;
 									tempPOD.GetComponent<Animator>().Play(animationToTrigger.name);
 	

@@ -24,6 +24,7 @@ namespace DG.Tweening
 		public Tween OnComplete(TweenCallback action) { onComplete = action; return this; }
 		public Tween SetDelay(float seconds) { delay = seconds; return this; }
 		public Tween SetEase(Ease value) { ease = value; return this; }
+		public Tween Pause() { paused = true; return this; }
 
 		// The start value is read when the tween begins, after its delay.
 		internal static Tween To<T>(UnityEngine.Object target, Func<T> get, Action<T> set, T end, float duration, Func<T, T, float, T> lerp)

@@ -76,6 +76,13 @@ public class RuleTests
 		Assert.Null(Parent("Teddy"));
 		Near(-7, -3.5f, G("Teddy").transform);
 		Assert.Equal(1, G("Teddy").transform.localScale.x);
+
+		// An item that sets off the area's animation still shrinks out and resets.
+		Scenes.Animate(G("Shelf"), "Shelf idle", "Shelf busy");
+		C<Interactable>("Teddy").animationToTrigger = Scenes.Clip("Shelf busy");
+		Drag(-7, -3.5f, 5.5f, 3.1f, 1);
+		Assert.Null(Parent("Teddy"));
+		Near(-7, -3.5f, G("Teddy").transform);
 	}
 
 	[Fact]
