@@ -22,14 +22,15 @@ public class ClothAttacherObjects : Interactable
     }
 
     /// <summary>
-    /// Called when a drag ends. The first matching overlap decides the outcome, so collider order
-    /// matters when a character, an area and the ground overlap.
+    /// Called when a drag ends. The first matching character or area decides the outcome, so
+    /// collider order matters when both overlap; ground counts only when neither matched.
     /// </summary>
     public override void InteractedWith()
     {
         // The radius is a quarter of the sprite width. For example, a sprite 2 units wide probes a
         // circle of radius 0.5 around its centre.
         Collider2D[] hitColliders = Physics2D.OverlapCircleAll(transform.position, mySpriteRenderer.bounds.size.x / 2 / 2);
+        bool isTouchedGround = false;
         for (int i = 0; i < hitColliders.Length; i++)
         {
             if (hitColliders[i].CompareTag(targetObjectTag))
@@ -111,11 +112,15 @@ public class ClothAttacherObjects : Interactable
             }
             else if (hitColliders[i].CompareTag("Ground"))
             {
-                // Ground within reach only fixes the sorting order, and the position is left as it
-                // is.
-                ChangeMySortingOrder();
-                return;
+                isTouchedGround = true;
             }
+        }
+        if (isTouchedGround)
+        {
+            // Ground within reach, and no target or listed area, only fixes the sorting order, and
+            // the position is left as it is.
+            ChangeMySortingOrder();
+            return;
         }
 
         //It means that we did hit nothing

@@ -16,6 +16,7 @@ public class SliderInteractable : Interactable
         // The probe radius is a quarter of the sprite width. The SpriteRenderer is fetched on
         // every drop.
         Collider2D[] hitColliders = Physics2D.OverlapCircleAll(transform.position, GetComponent<SpriteRenderer>().bounds.size.x / 2 / 2);
+        bool isTouchedGround = false;
         for (int i = 0; i < hitColliders.Length; i++)
         {
             if (hitColliders[i].GetComponent<PlacingObjectData>())
@@ -76,11 +77,15 @@ public class SliderInteractable : Interactable
             }
             else if (hitColliders[i].CompareTag("Ground"))
             {
-                // Ground within reach only fixes the sorting order, and the item stays where it
-                // was dropped.
-                ChangeMySortingOrder();
-                return;
+                isTouchedGround = true;
             }
+        }
+        if (isTouchedGround)
+        {
+            // Ground within reach, and no listed area, only fixes the sorting order, and the item
+            // stays where it was dropped.
+            ChangeMySortingOrder();
+            return;
         }
 
         //It means that we did hit nothing
