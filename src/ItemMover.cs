@@ -53,7 +53,7 @@ public class ItemMover : MonoBehaviour
 				{
 					OnTouchMoved ();
 				}
-				else if (touch.phase == TouchPhase.Ended)
+				else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 				{
 					// A coroutine so the 0.1 s wait in OnTouchEnded does not block the frame.
 					StartCoroutine(OnTouchEnded ());
