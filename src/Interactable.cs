@@ -465,7 +465,7 @@ public class Interactable : MonoBehaviour
 		transform.parent = initParent;
 		transform.localScale = originalScale;
 		transform.localPosition = originalPosition;
-		transform.rotation = originalRotation;
+		transform.localRotation = originalRotation;
 		isAllowToDrag = initAllowToDrag;
 		ChangeMySortingOrderAccordingToPlace (initSortingOrder);
 	}
