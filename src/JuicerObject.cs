@@ -76,7 +76,8 @@ public class JuicerObject : MonoBehaviour {
 			GlassData tempGlassData = pointUnderObservation [0].GetChild (0).GetComponent<GlassData> ();
 			tempGlassData.myLiquidRenderer.color = SelectedColor;
 			tempGlassData.ResetData ();
-			arrayOfJuiceContainer.Add (pointUnderObservation [0].GetChild (0).GetComponent<GlassData> ());
+			if (!arrayOfJuiceContainer.Contains (tempGlassData))
+				arrayOfJuiceContainer.Add (pointUnderObservation [0].GetChild (0).GetComponent<GlassData> ());
 		}
 	}
 }
