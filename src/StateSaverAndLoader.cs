@@ -91,7 +91,7 @@ public class StateSaverAndLoader : MonoBehaviour {
 		for (int i = 0; i < length; i++) {
 			data.arrayOfPositionsX[i] = arrayOfObjectStateToSave[i].transform.localPosition.x;
 			data.arrayOfPositionsY[i] = arrayOfObjectStateToSave[i].transform.localPosition.y;
-			data.arrayOfPositionsZ[i] = arrayOfObjectStateToSave[i].transform.localPosition.y;
+			data.arrayOfPositionsZ[i] = arrayOfObjectStateToSave[i].transform.localPosition.z;
 			data.arrayOfBaseSortingOrder[i] = arrayOfObjectStateToSave[i].GetLowesetSortingOrder();
 			data.arrayOfSortingLayerName[i] = (arrayOfObjectStateToSave[i].GetComponentInChildren<SpriteRenderer>(true))?arrayOfObjectStateToSave[i].GetComponentInChildren<SpriteRenderer>(true).sortingLayerName:arrayOfObjectStateToSave[i].GetComponentInChildren<Anima2D.SpriteMeshInstance>(true).sortingLayerName;
 			data.arrayOfIsAllowToDrag[i] = arrayOfObjectStateToSave[i].isAllowToDrag;
@@ -122,7 +122,7 @@ public class StateSaverAndLoader : MonoBehaviour {
 		if (File.Exists (pathName)) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new LevelDataBinder ();
-			FileStream fs = File.Open (pathName, FileMode.Open);
+			using FileStream fs = File.Open (pathName, FileMode.Open);
 			MyLevelData data = (MyLevelData)bf.Deserialize (fs);
 			fs.Close ();
 
