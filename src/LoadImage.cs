@@ -36,8 +36,13 @@ public class LoadImage : MonoBehaviour
 			WebUrl = ServerAddress + "/unity-ads/api/getAdImg?id=" + ServerID;
 			// Placeholder only; LoadImageIntoTexture resizes it to the downloaded image.
 			tex = new Texture2D(4, 4, TextureFormat.DXT1, false);
-			Link = new WWW(WebUrl);
+			using WWW download = Link = new WWW(WebUrl);
 			yield return Link;
+			if (!string.IsNullOrEmpty(Link.error))
+			{
+				Debug.Log(Link.error);
+				yield break;
+			}
 			Link.LoadImageIntoTexture(tex);
 			GameManager.Instance.texture = tex;
 			Analytics.LogEvent("Image is Loaded", "Image is Loaded", 1);
@@ -49,7 +54,7 @@ public class LoadImage : MonoBehaviour
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			UnityWebRequest www = UnityWebRequest.Get(ServerAddress + "/unity-ads/api/getAdPs?id=" + ServerID);
+			using UnityWebRequest www = UnityWebRequest.Get(ServerAddress + "/unity-ads/api/getAdPs?id=" + ServerID);
 			yield return www.SendWebRequest();
 
 			if (www.isNetworkError || www.isHttpError)
@@ -72,7 +77,7 @@ public class LoadImage : MonoBehaviour
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			UnityWebRequest www = UnityWebRequest.Get(ServerAddress + "/unity-ads/api/getAdStatus?id=" + ServerID);
+			using UnityWebRequest www = UnityWebRequest.Get(ServerAddress + "/unity-ads/api/getAdStatus?id=" + ServerID);
 			yield return www.SendWebRequest();
 
 			if (www.isNetworkError || www.isHttpError)

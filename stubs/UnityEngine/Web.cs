@@ -6,13 +6,17 @@ using StbImageSharp;
 
 namespace UnityEngine
 {
-	public class WWW : YieldInstruction
+	public class WWW : YieldInstruction, IDisposable
 	{
 		internal static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<byte[]> download;
 
 		public WWW(string url) { download = http.GetByteArrayAsync(url); }
 		public bool isDone => download.IsCompleted;
+		/// <summary>Null unless the download failed.</summary>
+		public string error => download.IsFaulted ? download.Exception.GetBaseException().Message : download.IsCanceled ? "Request timeout" : null;
+		// Nothing native to free in the stand-in.
+		public void Dispose() { }
 		internal override Func<bool> Until() => () => isDone;
 
 		/// <summary>Decodes the downloaded image; the texture takes its size. A failed download leaves it as it was.</summary>
@@ -39,7 +43,7 @@ namespace UnityEngine.Networking
 		public override bool isDone => request.IsCompleted;
 	}
 
-	public class UnityWebRequest
+	public class UnityWebRequest : IDisposable
 	{
 		string url;
 		public bool isNetworkError { get; private set; }
@@ -49,6 +53,7 @@ namespace UnityEngine.Networking
 
 		public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
 		public UnityWebRequestAsyncOperation SendWebRequest() => new UnityWebRequestAsyncOperation { request = Send() };
+		public void Dispose() { }
 
 		async Task Send()
 		{
