@@ -76,9 +76,10 @@ namespace UnityEngine
 		public static Color color = Color.white;
 		public static int depth;
 
-		/// <summary>A full-screen overlay: prints when it becomes fully clear or fully opaque.</summary>
+		/// <summary>A full-screen overlay: prints when it becomes fully clear or fully opaque. It draws on the repaint alone.</summary>
 		public static void DrawTexture(Rect position, Texture image)
 		{
+			if (Event.current?.type != EventType.Repaint) return;
 			if (color.a != lastAlpha && (color.a == 0 || color.a == 1)) Host.Print(color.a == 0 ? "screen faded in" : "screen faded to black");
 			lastAlpha = color.a;
 		}
