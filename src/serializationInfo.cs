@@ -7,8 +7,3 @@ public struct serializationInfo
 	public int childIndex; // object index position in the scene
 	public int parentIndex; // which object is parent
 }
-public enum lockerState
-{
-	open,
-	close
-}

@@ -1,0 +1,5 @@
+public enum lockerState
+{
+	open,
+	close
+}
