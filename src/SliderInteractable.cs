@@ -21,18 +21,17 @@ public class SliderInteractable : Interactable
         {
             if (hitColliders[i].GetComponent<PlacingObjectData>())
             {
-                // j holds the array length and j_int is the index, so only areas listed in
-                // arrayOfAreasToCollideWith count.
-                for (int j = arrayOfAreasToCollideWith.Length, j_int = 0; j_int < j; j_int++)
+                // Only areas listed in arrayOfAreasToCollideWith count.
+                for (int j = 0; j < arrayOfAreasToCollideWith.Length; j++)
                 {
-                    if (hitColliders[i].GetInstanceID() == arrayOfAreasToCollideWith[j_int].GetInstanceID())
+                    if (hitColliders[i].GetInstanceID() == arrayOfAreasToCollideWith[j].GetInstanceID())
                     {
                         Debug.Log("Object is dragged inside an area");
                         PlacingObjectData placingObjectData = hitColliders[i].GetComponent<PlacingObjectData>();
 
                         if (placingObjectData.arrayOfPoints.Length != 0) //It means that we have PlacingPoints
                         {
-                            int index = FindNearestAvailableChildPointInArea(j_int);
+                            int index = FindNearestAvailableChildPointInArea(j);
                             // A full area is skipped and the search moves on to later overlaps.
                             if (index == -1) continue; //If there is no free points, then look for another similar
                             //Plays a sound if needed
@@ -95,16 +94,16 @@ public class SliderInteractable : Interactable
         {
             if (hit[i].collider.GetComponent<PlacingObjectData>())
             {
-                for (int j = arrayOfAreasToCollideWith.Length, j_int = 0; j_int < j; j_int++)
+                for (int j = 0; j < arrayOfAreasToCollideWith.Length; j++)
                 {
-                    if (hit[i].collider.GetInstanceID() == arrayOfAreasToCollideWith[j_int].GetInstanceID())
+                    if (hit[i].collider.GetInstanceID() == arrayOfAreasToCollideWith[j].GetInstanceID())
                     {
                         Debug.Log("We raycasted and get an area with points or nor..");
                         PlacingObjectData placingObjectData = hit[i].collider.GetComponent<PlacingObjectData>();
 
                         if (placingObjectData.arrayOfPoints.Length != 0) //It means that we have PlacingPoints
                         {
-                            int index = FindNearestAvailableChildPointInArea(j_int);
+                            int index = FindNearestAvailableChildPointInArea(j);
                             if (index == -1) continue; //If there is no free points, then look for another similar
                             //Plays a sound if needed
                             PlayARandomPlaceOrItemSound(placingObjectData.arrayOfObjectPlacedSounds, placingObjectData.isLoopType, placingObjectData.myAudioSource);
