@@ -78,7 +78,7 @@ public class ClothAttacherObjects : Interactable
                             transform.localScale = originalScale;
                             ChangeMySortingOrderAccordingToPlace(placingObjectData.getSortingOrderToPlace);
 
-                            transform.DOMove(point.position, 0.25f).OnComplete(() => { });
+                            transform.DOMove(point.position, 0.25f);
 
                             if (placingObjectData.isTouchedObjectReset)
                             {
@@ -146,7 +146,7 @@ public class ClothAttacherObjects : Interactable
                             transform.localScale = originalScale;
                             ChangeMySortingOrderAccordingToPlace(placingObjectData.getSortingOrderToPlace);
 
-                            transform.DOMove(point.position, 0.25f).OnComplete(() => { });
+                            transform.DOMove(point.position, 0.25f);
 
                             if (placingObjectData.clipToPlay != null)
                             {
@@ -161,7 +161,7 @@ public class ClothAttacherObjects : Interactable
                             ChangeMySortingOrderAccordingToPlace(placingObjectData.getSortingOrderToPlace);
 
                             // Only the Y value snaps to the area's pivot, and Z is forced to 0.
-                            transform.DOMove(new Vector3(transform.position.x, hit[i].collider.transform.position.y, 0), 0.5f).OnComplete(() => { });
+                            transform.DOMove(new Vector3(transform.position.x, hit[i].collider.transform.position.y, 0), 0.5f);
                         }
                         return;
                     }
@@ -180,13 +180,13 @@ public class ClothAttacherObjects : Interactable
     /// </summary>
     public void GoToGround()
     {
-        GameObject[] myList = GameObject.FindGameObjectsWithTag("Ground");
-        float[] distances = new float[myList.Length]; //Sotre each distance inside an array
+        GameObject[] grounds = GameObject.FindGameObjectsWithTag("Ground");
+        float[] distances = new float[grounds.Length]; //Sotre each distance inside an array
 
         //Compute every distance and store inside distances array
         for (int i = 0; i < distances.Length; i++)
         {
-            distances[i] = Vector3.Distance(transform.position, myList[i].transform.position);
+            distances[i] = Vector3.Distance(transform.position, grounds[i].transform.position);
         }
 
         float min = distances[0];
@@ -203,6 +203,6 @@ public class ClothAttacherObjects : Interactable
 
         // The sorting order is updated only after the fall finishes, so the item keeps its drag
         // layering while it moves.
-        transform.DOMoveY(myList[index].transform.position.y, 0.5f).OnComplete(() => { ChangeMySortingOrder(); });
+        transform.DOMoveY(grounds[index].transform.position.y, 0.5f).OnComplete(() => { ChangeMySortingOrder(); });
     }
 }

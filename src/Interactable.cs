@@ -198,8 +198,7 @@ public class Interactable : MonoBehaviour
 
 							ChangeMySortingOrderAccordingToPlace(tempPOD.getSortingOrderToPlace);
 
-							transform.DOMove(nearestPointTransform.position, 0.25f).OnComplete(() => {
-							});
+							transform.DOMove(nearestPointTransform.position, 0.25f);
 
 							if (tempPOD.isTouchedObjectReset) {
 								transform.DOScale(0f, 0.25f).OnComplete(() => {
@@ -219,8 +218,7 @@ public class Interactable : MonoBehaviour
 
 							// Keeps the drop x and slides down to the area's y.
 							Vector3 tempPosition = new Vector3(transform.position.x, tempHits2[i].collider.transform.position.y, 0f);
-							transform.DOMove(tempPosition, 0.5f).OnComplete(() => {
-							});
+							transform.DOMove(tempPosition, 0.5f);
 						}
 
 						lastInteractedWithObject = tempPOD.gameObject;

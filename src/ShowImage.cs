@@ -42,10 +42,7 @@ public class ShowImage : MonoBehaviour
 		Analytics.LogEvent("The People Who Press Cross Button", "Cross Button Press", 1);
 		blackTexture.DOColor(new Color(0, 0, 0, 0), 1);
 		// showimage tweens only X back to 0, so the next slide-in starts from here.
-		imageToDisplay.transform.DOLocalMove(new Vector3(-11112.95f, -1.66f, 1), 0.7f).SetDelay(0.2f).SetEase(Ease.OutBack).OnComplete
-		  (() =>
-		  {
-		  });
+		imageToDisplay.transform.DOLocalMove(new Vector3(-11112.95f, -1.66f, 1), 0.7f).SetDelay(0.2f).SetEase(Ease.OutBack);
 	}
 
 	public void adLinkbutton()
@@ -53,10 +50,7 @@ public class ShowImage : MonoBehaviour
 		Time.timeScale = 1;
 		Analytics.LogEvent("The People Who Press Install Button", "Cross Button Press", 1);
 		blackTexture.DOColor(new Color(0, 0, 0, 0), 1);
-		imageToDisplay.transform.DOLocalMove(new Vector3(-11112.95f, -1.66f, 1), 0.7f).SetDelay(0.2f).SetEase(Ease.OutBack).OnComplete
-		  (() =>
-		  {
-		  });
+		imageToDisplay.transform.DOLocalMove(new Vector3(-11112.95f, -1.66f, 1), 0.7f).SetDelay(0.2f).SetEase(Ease.OutBack);
 			string link = GameManager.Instance.link;
 			// Only absolute http, https or market links are opened; the text is trimmed for the
 			// check, but OpenURL gets it as stored.

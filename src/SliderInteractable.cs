@@ -45,7 +45,7 @@ public class SliderInteractable : Interactable
                             transform.localRotation = originalRotation;
                             ChangeMySortingOrderAccordingToPlace(placingObjectData.getSortingOrderToPlace);
 
-                            transform.DOMove(point.position, 0.25f).OnComplete(() => { });
+                            transform.DOMove(point.position, 0.25f);
 
                             if (placingObjectData.isTouchedObjectReset)
                             {
@@ -114,7 +114,7 @@ public class SliderInteractable : Interactable
                             transform.localRotation = originalRotation;
                             ChangeMySortingOrderAccordingToPlace(placingObjectData.getSortingOrderToPlace);
 
-                            transform.DOMove(point.position, 0.25f).OnComplete(() => { });
+                            transform.DOMove(point.position, 0.25f);
 
                             if (placingObjectData.isTouchedObjectReset)
                             {
@@ -137,7 +137,7 @@ public class SliderInteractable : Interactable
                             transform.localScale = originalScale;
                             ChangeMySortingOrderAccordingToPlace(placingObjectData.getSortingOrderToPlace);
 
-                            transform.DOMove(new Vector3(transform.position.x, hit[i].collider.transform.position.y, 0), 0.5f).OnComplete(() => { });
+                            transform.DOMove(new Vector3(transform.position.x, hit[i].collider.transform.position.y, 0), 0.5f);
                         }
                         return;
                     }
@@ -147,13 +147,13 @@ public class SliderInteractable : Interactable
             {
                 // Falls to the Y level of the nearest Ground object. This needs at least one
                 // Ground object to exist.
-                GameObject[] myList = GameObject.FindGameObjectsWithTag("Ground");
-                float[] distances = new float[myList.Length]; //Sotre each distance inside an array
+                GameObject[] grounds = GameObject.FindGameObjectsWithTag("Ground");
+                float[] distances = new float[grounds.Length]; //Sotre each distance inside an array
 
                 //Compute every distance and store inside distances array
                 for (int j = 0; j < distances.Length; j++)
                 {
-                    distances[j] = Vector3.Distance(transform.position, myList[j].transform.position);
+                    distances[j] = Vector3.Distance(transform.position, grounds[j].transform.position);
                 }
 
                 float min = distances[0];
@@ -168,7 +168,7 @@ public class SliderInteractable : Interactable
                     }
                 }
 
-                transform.DOMoveY(myList[index].transform.position.y, 0.5f).OnComplete(() => { ChangeMySortingOrder(); });
+                transform.DOMoveY(grounds[index].transform.position.y, 0.5f).OnComplete(() => { ChangeMySortingOrder(); });
                 return;
             }
         }
