@@ -52,7 +52,7 @@ public class Interactable : MonoBehaviour
 	{
 		// Used by ChangeMySortingOrder to turn world height into a sorting order; read once, so a
 		// later resolution change is not seen.
-		screenHeightFromCenter = (float)Screen.height / 2f;
+		screenHeightFromCenter = Screen.height / 2f;
 		gameObject.layer = LayerMask.NameToLayer("InteractableObject");
 
 		// Set Every Things
@@ -279,7 +279,7 @@ public class Interactable : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns the index of the closest empty point, -1 for the point this item already sits on, or
+	/// Returns the index of the point this item already sits on, else of the closest empty point, or
 	/// -1 when none is free.
 	/// </summary>
 	protected int FindNearestAvailableChildPointInArea(int Index)
@@ -328,20 +328,20 @@ public class Interactable : MonoBehaviour
 
 		// Needs at least one SpriteRenderer or SpriteMeshInstance in the hierarchy, or indexing
 		// fails.
-		int a = tempRenderers.Length > 0 ? tempRenderers[0].sortingOrder : tempMeshRenderers[0].sortingOrder;
+		int lowestOrder = tempRenderers.Length > 0 ? tempRenderers[0].sortingOrder : tempMeshRenderers[0].sortingOrder;
 		for (int i = 0; i < tempRenderers.Length; i++) {
-			if (a > tempRenderers [i].sortingOrder) {
-				a = tempRenderers [i].sortingOrder;
+			if (lowestOrder > tempRenderers [i].sortingOrder) {
+				lowestOrder = tempRenderers [i].sortingOrder;
 			}
 		}
 
 		for (int i = 0; i < tempMeshRenderers.Length; i++) {
-			if (a > tempMeshRenderers [i].sortingOrder) {
-				a = tempMeshRenderers [i].sortingOrder;
+			if (lowestOrder > tempMeshRenderers [i].sortingOrder) {
+				lowestOrder = tempMeshRenderers [i].sortingOrder;
 			}
 		}
 
-		return a;
+		return lowestOrder;
 	}
 
 	public int GetHighestSortingOrder()
@@ -349,27 +349,27 @@ public class Interactable : MonoBehaviour
 		SpriteRenderer[] tempRenderers = GetComponentsInChildren<SpriteRenderer>(true);
 		Anima2D.SpriteMeshInstance[] tempMeshRenderers = GetComponentsInChildren<Anima2D.SpriteMeshInstance>(true);
 
-		int a = tempRenderers.Length > 0 ? tempRenderers[0].sortingOrder : tempMeshRenderers[0].sortingOrder;
+		int highestOrder = tempRenderers.Length > 0 ? tempRenderers[0].sortingOrder : tempMeshRenderers[0].sortingOrder;
 		for (int i = 0; i < tempRenderers.Length; i++) {
-			if (a < tempRenderers [i].sortingOrder) {
-				a = tempRenderers [i].sortingOrder;
+			if (highestOrder < tempRenderers [i].sortingOrder) {
+				highestOrder = tempRenderers [i].sortingOrder;
 			}
 		}
 
 		for (int i = 0; i < tempMeshRenderers.Length; i++) {
-			if (a < tempMeshRenderers [i].sortingOrder) {
-				a = tempMeshRenderers [i].sortingOrder;
+			if (highestOrder < tempMeshRenderers [i].sortingOrder) {
+				highestOrder = tempMeshRenderers [i].sortingOrder;
 			}
 		}
 
-		return a;
+		return highestOrder;
 	}
 
 	/// <summary>
-	/// Shifts every child renderer so the lowest becomes l and the gaps between layers stay.
-	/// Example: orders 3, 5 with l = 10 become 10, 12.
+	/// Shifts every child renderer so the lowest becomes orderToPlace and the gaps between layers
+	/// stay. Example: orders 3, 5 with orderToPlace = 10 become 10, 12.
 	/// </summary>
-	public void ChangeMySortingOrderAccordingToPlace(int l, string sortingOrderLayer = "Default")
+	public void ChangeMySortingOrderAccordingToPlace(int orderToPlace, string sortingOrderLayer = "Default")
 	{
 		int lowestSortOrder = GetLowesetSortingOrder();
 
@@ -381,13 +381,13 @@ public class Interactable : MonoBehaviour
 		for (int i = 0; i < allRenderers.Length; i++) {
 			allRenderers[i].sortingLayerName = sortingOrderLayer;
 			difference = allRenderers[i].sortingOrder - lowestSortOrder;
-			allRenderers[i].sortingOrder = l + difference;
+			allRenderers[i].sortingOrder = orderToPlace + difference;
 		}
 
 		for (int i = 0; i < allMeshRenderers.Length; i++) {
 			allMeshRenderers[i].sortingLayerName = sortingOrderLayer;
 			difference = allMeshRenderers[i].sortingOrder - lowestSortOrder;
-			allMeshRenderers[i].sortingOrder = l + difference;
+			allMeshRenderers[i].sortingOrder = orderToPlace + difference;
 		}
 
 	}
@@ -403,16 +403,14 @@ public class Interactable : MonoBehaviour
 				mySource.clip = PODSounds[Random.Range(0, PODSounds.Length)];
 				mySource.Play();
 			} else {
-				AudioClip clip1 = PODSounds [Random.Range (0, PODSounds.Length)];
-				SoundManager.instance.PlayEffect (clip1);
+				SoundManager.instance.PlayEffect (PODSounds [Random.Range (0, PODSounds.Length)]);
 			}
 		} else if (arrayOfObjectPlacedSounds.Length != 0) {
 
 			if (isLoopType) {
 				PlayLoopSound();
 			} else {
-				AudioClip clip1 = arrayOfObjectPlacedSounds [Random.Range (0, arrayOfObjectPlacedSounds.Length)];
-				SoundManager.instance.PlayEffect (clip1);
+				SoundManager.instance.PlayEffect (arrayOfObjectPlacedSounds [Random.Range (0, arrayOfObjectPlacedSounds.Length)]);
 			}
 		}
 	}
