@@ -114,9 +114,9 @@ public class PlacingObjectData : MonoBehaviour {
 	/// first one found.
 	/// </summary>
 	void ChangeMySortingOrder(){
-		float tempSortingOrder = transform.position.y;
-		int tempInt = (int)(tempSortingOrder *100);
-		tempInt = Mathf.Abs((int)(Screen.height/2f) - tempInt);
+		float tempPos = transform.position.y;
+		int orderToSet = (int)(tempPos *100);
+		orderToSet = Mathf.Abs((int)(Screen.height/2f) - orderToSet);
 
 		SpriteRenderer[] tempSpArray = GetComponentsInChildren<SpriteRenderer>(true);
 		SpriteMeshInstance[] tempSmArray = GetComponentsInChildren<SpriteMeshInstance>(true);
@@ -124,16 +124,16 @@ public class PlacingObjectData : MonoBehaviour {
 			int firstItemSortingOrder = tempSpArray[0].sortingOrder;
 			foreach(SpriteRenderer item in tempSpArray){
 				item.sortingLayerName = "Default";
-				int tempSortingOrder1 = item.sortingOrder - firstItemSortingOrder;
-				item.sortingOrder = tempSortingOrder1 + tempInt;
+				int difference = item.sortingOrder - firstItemSortingOrder;
+				item.sortingOrder = difference + orderToSet;
 			}
 		}
 		if(tempSmArray.Length!=0){
 			int firstItemSortingOrder = tempSmArray[0].sortingOrder;
 			foreach(SpriteMeshInstance item in tempSmArray){
 				item.sortingLayerName = "Default";
-				int tempSortingOrder1 = item.sortingOrder - firstItemSortingOrder;
-				item.sortingOrder = tempSortingOrder1 + tempInt;
+				int difference = item.sortingOrder - firstItemSortingOrder;
+				item.sortingOrder = difference + orderToSet;
 			}
 		}
 	}
