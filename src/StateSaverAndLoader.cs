@@ -176,11 +176,11 @@ public class StateSaverAndLoader : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Applies order x+1 on layer y after a further second. Example: a saved lowest order of 4
-	/// gives 5.
+	/// Applies order sortingOrder+1 on layer sortingLayerName after a further second. Example: a
+	/// saved lowest order of 4 gives 5.
 	/// </summary>
-	IEnumerator ChangeSortingOrder(Interactable temp,int x,string y){
+	IEnumerator ChangeSortingOrder(Interactable item,int sortingOrder,string sortingLayerName){
 		yield return new WaitForSeconds (1f);
-		temp.ChangeMySortingOrderAccordingToPlace(x+1,y);
+		item.ChangeMySortingOrderAccordingToPlace(sortingOrder+1,sortingLayerName);
 	}
 }
