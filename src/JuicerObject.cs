@@ -9,7 +9,6 @@ public class JuicerObject : MonoBehaviour {
 	private bool isFruitDone;
 	public Color[] arrayOfColors = new Color[0];
 	private Color SelectedColor;
-	static Dictionary<string,int> jt;
 	void Start () {
 		
 	}
@@ -77,7 +76,7 @@ public class JuicerObject : MonoBehaviour {
 			tempGlassData.myLiquidRenderer.color = SelectedColor;
 			tempGlassData.ResetData ();
 			if (!arrayOfJuiceContainer.Contains (tempGlassData))
-				arrayOfJuiceContainer.Add (pointUnderObservation [0].GetChild (0).GetComponent<GlassData> ());
+				arrayOfJuiceContainer.Add (tempGlassData);
 		}
 	}
 }
