@@ -111,8 +111,7 @@ public class DoorScripts : MonoBehaviour
         }
         else if (AdsCount % 2 == 0)
         {
-            ShowImage scriptname=FindObjectOfType<ShowImage>();
-            scriptname.showimage();
+            FindObjectOfType<ShowImage>().showimage();
         }
         else
         {

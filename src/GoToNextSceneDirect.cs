@@ -56,8 +56,7 @@ public class GoToNextSceneDirect : MonoBehaviour
 		else if (AdsCount % 2 == 0)
 		{
 			// Needs a ShowImage in the scene.
-			ShowImage ms = FindObjectOfType<ShowImage>();
-			ms.showimage();
+			FindObjectOfType<ShowImage>().showimage();
 		}
 		else
 		{

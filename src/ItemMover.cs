@@ -188,8 +188,7 @@ public class ItemMover : MonoBehaviour
 			GameObject temp = selectedItem;
 			// Cleared before InteractedWith so a move that arrives during the drop does nothing.
 			selectedItem = null;
-			Interactable tempInteractable = temp.GetComponent<Interactable>();
-			tempInteractable.InteractedWith();
+			temp.GetComponent<Interactable>().InteractedWith();
 		}
 
 		CameraController.stop = false;

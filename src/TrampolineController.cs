@@ -22,11 +22,10 @@ public class TrampolineController : MonoBehaviour {
 			machineAudioSource = GetComponent<AudioSource> ();
 		} else {
 			gameObject.AddComponent (typeof(AudioSource));
-			AudioSource tempAudioSource = GetComponent<AudioSource> ();
-			tempAudioSource.playOnAwake = false;
-			tempAudioSource.loop = true;
-			tempAudioSource.volume = 0.4f;
-			machineAudioSource = tempAudioSource;
+			machineAudioSource = GetComponent<AudioSource> ();
+			machineAudioSource.playOnAwake = false;
+			machineAudioSource.loop = true;
+			machineAudioSource.volume = 0.4f;
 		}
 	}
 

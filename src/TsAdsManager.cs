@@ -74,33 +74,29 @@ public class TsAdsManager : MonoBehaviour
 
 	public static void InitializevungleAds()
 	{
-		string gameid = vungleAppID;
-		Debug.Log("gameidf = " + gameid);
+		Debug.Log("gameidf = " + vungleAppID);
 
-		Vungle.init(gameid);
+		Vungle.init(vungleAppID);
 	}
 
 	public static void loadVungleAd()
 	{
-		string zoneid = vunglePlacementID;
-		Vungle.loadAd(zoneid);
+		Vungle.loadAd(vunglePlacementID);
 	}
 
 	public static void showvungleAds()
 	{
-		string zoneid = vunglePlacementID;
-		if (Vungle.isAdvertAvailable(zoneid))
+		if (Vungle.isAdvertAvailable(vunglePlacementID))
 		{
-			Vungle.playAd(zoneid);
+			Vungle.playAd(vunglePlacementID);
 		}
 	}
 
 	public void InitializeUnityAds()
 	{
-		string gameId = unityAdsID;
 		if (Advertisement.isSupported)
 		{
-			Advertisement.Initialize(gameId, false);
+			Advertisement.Initialize(unityAdsID, false);
 		}
 	}
 
