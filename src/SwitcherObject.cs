@@ -8,7 +8,7 @@ public class SwitcherObject : MonoBehaviour {
 	/// <summary>
 	/// true means the next tap turns things on. It flips on every tap.
 	/// </summary>
-	bool touchCount = true;
+	bool turnOnNext = true;
 	AudioSource audioSourceObject;
 	//Header For Audio Clips
 	[Header("For Sounds")]
@@ -37,11 +37,11 @@ public class SwitcherObject : MonoBehaviour {
 		if (!isParticleSystemBased) {
 			audioSourceObject.PlayOneShot (tappingSound);
 			for (int i = 0; i < arrayOfToTurnOn.Length; i++) {
-				arrayOfToTurnOn [i].SetActive (touchCount);
+				arrayOfToTurnOn [i].SetActive (turnOnNext);
 			}
-			touchCount = !touchCount;
+			turnOnNext = !turnOnNext;
 		} else {
-			if (touchCount) {
+			if (turnOnNext) {
 				audioSourceObject.clip = tappingSound;
 				audioSourceObject.Play ();
 				for (int i = 0; i < arrayOfParticleSystems.Length; i++) {
@@ -54,7 +54,7 @@ public class SwitcherObject : MonoBehaviour {
 					arrayOfParticleSystems [i].Stop ();	
 				}
 			}
-			touchCount = !touchCount;
+			turnOnNext = !turnOnNext;
 		}
 	}
 
