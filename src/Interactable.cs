@@ -170,18 +170,18 @@ public class Interactable : MonoBehaviour
 		}
 
 		//////////////////////// Checking With raycast ////////////////////////
-		bool isTouchedGround2 = false;
+		bool isGroundBelow = false;
 		// The second argument is a direction, so its length of 3 does not limit the ray and the
 		// cast is unbounded.
-		RaycastHit2D[] tempHits2 = Physics2D.RaycastAll(transform.position, Vector3.down * 3f);
-		for (int i = 0; i < tempHits2.Length; i++) {
-			if (tempHits2[i].collider.GetComponent<PlacingObjectData>() && tempHits2[i].collider.GetComponent<PlacingObjectData>().enabled) {
+		RaycastHit2D[] tempRayHits = Physics2D.RaycastAll(transform.position, Vector3.down * 3f);
+		for (int i = 0; i < tempRayHits.Length; i++) {
+			if (tempRayHits[i].collider.GetComponent<PlacingObjectData>() && tempRayHits[i].collider.GetComponent<PlacingObjectData>().enabled) {
 				int length = arrayOfAreasToCollideWith.Length;
 				for (int j = 0; j < length; j++) {
-					if (tempHits2[i].collider.GetInstanceID() == arrayOfAreasToCollideWith[j].GetInstanceID()) {
+					if (tempRayHits[i].collider.GetInstanceID() == arrayOfAreasToCollideWith[j].GetInstanceID()) {
 						Debug.Log("We raycasted and get an area with points or nor..");
 
-						PlacingObjectData tempPOD = tempHits2[i].collider.GetComponent<PlacingObjectData>();
+						PlacingObjectData tempPOD = tempRayHits[i].collider.GetComponent<PlacingObjectData>();
 						if (tempPOD.arrayOfPoints.Length != 0) {
 							int nearestPointIndex = FindNearestAvailableChildPointInArea(j);
 							if (nearestPointIndex == -1) {
@@ -217,7 +217,7 @@ public class Interactable : MonoBehaviour
 							ChangeMySortingOrderAccordingToPlace(tempPOD.getSortingOrderToPlace);
 
 							// Keeps the drop x and slides down to the area's y.
-							Vector3 tempPosition = new Vector3(transform.position.x, tempHits2[i].collider.transform.position.y, 0f);
+							Vector3 tempPosition = new Vector3(transform.position.x, tempRayHits[i].collider.transform.position.y, 0f);
 							transform.DOMove(tempPosition, 0.5f);
 						}
 
@@ -227,14 +227,14 @@ public class Interactable : MonoBehaviour
 				}
 			}
 			else {
-				if (tempHits2[i].collider.CompareTag("Ground")) {
-					isTouchedGround2 = true;
+				if (tempRayHits[i].collider.CompareTag("Ground")) {
+					isGroundBelow = true;
 				}
 			}
 		}
 
 		// IF IT IS STILL TOUCHING THE GROUND ONLY
-		if (isTouchedGround2 == true) {
+		if (isGroundBelow == true) {
 			DetectNearestGround(false);
 			return;
 		}
