@@ -1,4 +1,4 @@
-// The rules, branches and error paths that the jobs rest on, related cases grouped.
+// The rules, branches and error paths that the game rests on, related cases grouped.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

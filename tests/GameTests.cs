@@ -1,4 +1,4 @@
-// One short test a job of shared/jobs.md, through the example's scenes on the engine stand-in.
+// One short test for each thing the game does, through the example's scenes on the engine stand-in.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
-public class JobTests
+public class GameTests
 {
 	const int Menu = 0, Room = 2, Garden = 3;
 
